@@ -1,0 +1,7 @@
+namespace Home.Editors.RepertoireEditor.Repertoire;
+
+public enum PaletteCategory
+{
+    Repertoire,
+    Emote
+}
