@@ -36,9 +36,8 @@ namespace Home.Editors.RepertoireEditor.Editors.TypeEditors
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
             m_editorService = provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
-            // Without an editor service, the property receives this new blank register instead of
-            // the incoming value.
-            RegisterType register = new Sce.Atf.Dom.DomNode(Schema.registerType.Type).As<RegisterType>();
+            // Without an editor service, the property keeps the incoming value.
+            object register = value;
             if (m_editorService != null)
             {
                 RegisterControl control = new RegisterControl(RegisterControl.RegisterControlContext.SetRegister, value);
