@@ -124,12 +124,14 @@ public class EditorTests
     {
         SubCircuit circuit = Sub(LocomotionSubCircuit.Metadata.s_type);
         LocomotionModule walk = Connect(circuit, circuit.Root, 0.5f);
+        Connect(circuit, walk, 0);
         Assert.Equal("Singular locomotions must have a threshold value of zero.", Fatals());
         Assert.Same(circuit, m_editor.Validate().Fatals[0].GetTag<Circuit>());
         Assert.Same(walk, m_editor.Validate().Fatals[0].GetTag<Module>());
         walk.Threshold = 0;
         Assert.Empty(Fatals());
-        Connect(circuit, Connect(circuit, circuit.Root, 0.5f), 0.5f);
+        walk.Threshold = 0.5f;
+        Connect(circuit, circuit.Root, 0.5f);
         Assert.Empty(Fatals());
     }
 
