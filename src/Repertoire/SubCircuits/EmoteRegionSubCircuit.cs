@@ -54,7 +54,7 @@ namespace Home.Editors.RepertoireEditor.Repertoire.SubCircuits
                 context.Position = partition.Request(1);
 
                 circuit.Name = UniqueNameHelper.Namer.Name("EmoteRegionSubCircuit");
-                circuit.Modules.Add(context as Module);
+                circuit.Modules.Add(context);
                 circuit.Root = context;
 
                 if (circuit.Modules != null && circuit.Modules.Count == 1)
@@ -64,7 +64,7 @@ namespace Home.Editors.RepertoireEditor.Repertoire.SubCircuits
                     standIdle.Id = UniqueNameHelper.Namer.Name("standIdle");
                     standIdle.Position = partition.Request(2);
                     standIdle.Synchronize();
-                    circuit.Modules.Add(standIdle as Module);
+                    circuit.Modules.Add(standIdle);
                     circuit.Connections.Add(context.Connect(EmoteContextListModule.OutPin, standIdle, EmoteContextSubCircuit.InPin));
 
                     EmoteContextSubCircuit sitIdle = new DomNode(EmoteContextSubCircuit.Metadata.s_type).As<EmoteContextSubCircuit>();
@@ -72,7 +72,7 @@ namespace Home.Editors.RepertoireEditor.Repertoire.SubCircuits
                     sitIdle.Id = UniqueNameHelper.Namer.Name("sitIdle");
                     sitIdle.Position = partition.Request(2);
                     sitIdle.Synchronize();
-                    circuit.Modules.Add(sitIdle as Module);
+                    circuit.Modules.Add(sitIdle);
                     circuit.Connections.Add(context.Connect(EmoteContextListModule.OutPin, sitIdle, EmoteContextSubCircuit.InPin));
 
                     EmoteContextSubCircuit sitOnFloor = new DomNode(EmoteContextSubCircuit.Metadata.s_type).As<EmoteContextSubCircuit>();
@@ -80,7 +80,7 @@ namespace Home.Editors.RepertoireEditor.Repertoire.SubCircuits
                     sitOnFloor.Id = UniqueNameHelper.Namer.Name("sitOnFloor");
                     sitOnFloor.Position = partition.Request(2);
                     sitOnFloor.Synchronize();
-                    circuit.Modules.Add(sitOnFloor as Module);
+                    circuit.Modules.Add(sitOnFloor);
                     circuit.Connections.Add(context.Connect(EmoteContextListModule.OutPin, sitOnFloor, EmoteContextSubCircuit.InPin));
                 }
             }
