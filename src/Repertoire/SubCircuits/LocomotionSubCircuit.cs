@@ -86,7 +86,7 @@ namespace Home.Editors.RepertoireEditor.Repertoire.SubCircuits
             {
                 if (locomotionModules[0].Threshold != 0)
                 {
-                    var msg = new PluginMessage(string.Format("Singular locomotions must have a threshold value of zero."), PluginResult.PluginLevel.Error);
+                    var msg = new PluginMessage("Singular locomotions must have a threshold value of zero.", PluginResult.PluginLevel.Error);
                     // The message is tagged with both the circuit and the module so the error can
                     // be traced to each.
                     msg.SetTag<Circuit>(subCircuit);
