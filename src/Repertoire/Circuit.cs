@@ -25,11 +25,11 @@ public class Circuit : DomNodeAdapter
         PluginResult result = null;
         foreach (IValidatable module in Modules.Select(m => m.As<IValidatable>()).Where(m => m != null))
         {
-            PluginResult tmp = module.Validate();
+            PluginResult moduleResult = module.Validate();
             if (result == null)
-                result = tmp;
-            else if (tmp != null)
-                result.AddResult(tmp);
+                result = moduleResult;
+            else if (moduleResult != null)
+                result.AddResult(moduleResult);
         }
         return result;
     }

@@ -186,13 +186,13 @@ namespace Home.Editors.RepertoireEditor.Repertoire.SubCircuits
 
             // When there is no error of its own, the base result is returned as is. Otherwise the
             // base messages are merged into the existing result.
-            PluginResult tmp = base.Validate();
-            if (tmp != null)
+            PluginResult baseResult = base.Validate();
+            if (baseResult != null)
             {
                 if (result == null)
-                    result = tmp;
+                    result = baseResult;
                 else
-                    result.AddResult(tmp);
+                    result.AddResult(baseResult);
             }
 
             return result;

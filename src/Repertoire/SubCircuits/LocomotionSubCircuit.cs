@@ -97,9 +97,9 @@ namespace Home.Editors.RepertoireEditor.Repertoire.SubCircuits
 
             // The result is never null here, even when nothing is reported. Base messages are
             // added to it.
-            PluginResult tmp = base.Validate();
-            if (tmp != null)
-                result.AddResult(tmp);
+            PluginResult baseResult = base.Validate();
+            if (baseResult != null)
+                result.AddResult(baseResult);
 
             return result;
         }
