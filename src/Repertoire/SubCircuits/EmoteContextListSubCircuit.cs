@@ -33,13 +33,13 @@ namespace Home.Editors.RepertoireEditor.Repertoire.SubCircuits
         /// </summary>
         public override SubCircuit DefineSubcircuit()
         {
-            SubCircuit circuit = new Sce.Atf.Dom.DomNode(Schema.subCircuitType.Type).As<SubCircuit>();
+            SubCircuit circuit = new DomNode(Schema.subCircuitType.Type).As<SubCircuit>();
 
             if (circuit != null)
             {
                 CircuitPartition partition = new CircuitPartition(new Size(2000, 2000), 10, 20);
 
-                ModuleType context = new Sce.Atf.Dom.DomNode(EmoteContextListModule.Metadata.s_type).As<ModuleType>();
+                ModuleType context = new DomNode(EmoteContextListModule.Metadata.s_type).As<ModuleType>();
                 context.Name = "Test";
                 // Name stays the literal "Test", while Id is passed through the shared namer so
                 // that each new circuit gets its own Id.

@@ -42,13 +42,13 @@ namespace Home.Editors.RepertoireEditor.Repertoire.SubCircuits
         /// </summary>
         public override SubCircuit DefineSubcircuit()
         {
-            SubCircuit circuit = new Sce.Atf.Dom.DomNode(Schema.subCircuitType.Type).As<SubCircuit>();
+            SubCircuit circuit = new DomNode(Schema.subCircuitType.Type).As<SubCircuit>();
 
             if (circuit != null)
             {
                 CircuitPartition partition = new CircuitPartition(new Size(2000, 2000), 10, 20);
 
-                ModuleType context = new Sce.Atf.Dom.DomNode(EmoteContextListModule.Metadata.s_type).As<ModuleType>();
+                ModuleType context = new DomNode(EmoteContextListModule.Metadata.s_type).As<ModuleType>();
                 context.Id = UniqueNameHelper.Namer.Name("EmoteContextListModule");
                 context.Name = "EmoteContextListModule";
                 context.Position = partition.Request(1);
