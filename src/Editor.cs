@@ -1,6 +1,5 @@
 using Sce.Atf.Applications;
 using Sce.Atf.Dom;
-using Home.Editors.RepertoireEditor.Helpers;
 using Home.Editors.RepertoireEditor.Repertoire;
 using Home.Editors.RepertoireEditor.Repertoire.Modules;
 using Home.Editors.RepertoireEditor.Repertoire.SubCircuits;
@@ -51,11 +50,7 @@ public class Editor : IPaletteClient
     public object Convert(object item)
     {
         DomNodeType type = (DomNodeType)item;
-        ModuleType module = new DomNode(type).As<ModuleType>();
-        module.Name = type.GetTag<ElementType>().Name;
-        module.Id = UniqueNameHelper.Namer.Name(module.Name);
-        module.Synchronize();
-        return module;
+        return ModuleType.Create(type, type.GetTag<ElementType>().Name);
     }
 
     public PluginResult Validate()

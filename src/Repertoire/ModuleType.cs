@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Sce.Atf.Applications;
 using Sce.Atf.Dom;
+using Home.Editors.RepertoireEditor.Helpers;
 using Home.Editors.RepertoireEditor.Repertoire.Pins;
 using Home.Plugin;
 using PropertyDescriptor = Sce.Atf.Dom.PropertyDescriptor;
@@ -83,6 +84,16 @@ public abstract class ModuleType : Module
     protected PropertyDescriptor CreateAttributePropertyDescriptor(string name, AttributeInfo attributeInfo, string category, string description, bool isReadOnly, object editor, TypeConverter typeConverter)
     {
         return new AttributePropertyDescriptor(name, attributeInfo, category, description, isReadOnly, editor, typeConverter);
+    }
+
+    /// <summary>A new node of the type with that name, a fresh Id and its contents.</summary>
+    public static ModuleType Create(DomNodeType type, string name)
+    {
+        ModuleType module = new DomNode(type).As<ModuleType>();
+        module.Name = name;
+        module.Id = UniqueNameHelper.Namer.Name(name);
+        module.Synchronize();
+        return module;
     }
 
     public Connection Connect(ElementType.Pin outPin, Module inputModule, ElementType.Pin inPin)

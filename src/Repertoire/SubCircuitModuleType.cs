@@ -37,10 +37,7 @@ public abstract class SubCircuitModuleType : ModuleType
         SubCircuitModuleType registered = (SubCircuitModuleType)DomNode.Type.GetTag<ModuleType>();
         if (registered.m_rootType != null)
         {
-            ModuleType root = new DomNode(registered.m_rootType).As<ModuleType>();
-            root.Name = registered.m_rootName;
-            root.Id = UniqueNameHelper.Namer.Name(registered.m_rootName);
-            root.Synchronize();
+            ModuleType root = Create(registered.m_rootType, registered.m_rootName);
             circuit.Modules.Add(root);
             circuit.Root = root;
         }
