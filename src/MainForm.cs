@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
@@ -69,7 +70,7 @@ class MainForm : Form
 
     private void Delete()
     {
-        if (Refused("deleted", Selected == null || Element(Selected).AllowDelete))
+        if (Refused("deleted", element => element.AllowDelete))
             return;
         foreach (Connection connection in Holder.Connections.Where(c => c.InputModule == Selected || c.OutputModule == Selected).ToList())
             Holder.Connections.Remove(connection);
@@ -80,7 +81,7 @@ class MainForm : Form
     // A new node of the selected node's type with the same editable properties.
     private void Copy()
     {
-        if (Refused("copied", Selected == null || Element(Selected).AllowCopy))
+        if (Refused("copied", element => element.AllowCopy))
             return;
         Module copy = (Module)m_editor.Convert(Selected.DomNode.Type);
         foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(Selected.DomNode))
@@ -90,11 +91,12 @@ class MainForm : Form
         ShowDocument();
     }
 
-    private bool Refused(string action, bool allowed)
+    private bool Refused(string action, Func<ElementType, bool> allowed)
     {
-        if (Selected == null || !allowed)
-            m_messages.Items.Add(Selected == null ? "Select a node." : Selected.Name + " cannot be " + action + ".");
-        return Selected == null || !allowed;
+        string refusal = Selected == null ? "Select a node." : allowed(Element(Selected)) ? null : Selected.Name + " cannot be " + action + ".";
+        if (refusal != null)
+            m_messages.Items.Add(refusal);
+        return refusal != null;
     }
 
     private void ValidateDocument()
@@ -133,11 +135,12 @@ class MainForm : Form
             node.Tag = module;
             if (module == selected)
                 m_tree.SelectedNode = node;
-            foreach (ElementType.Pin pin in Element(module).Inputs.Concat(Element(module).Outputs))
-                node.Nodes.Add((Element(module).Inputs.Contains(pin) ? "in " : "out ") + pin.Index + " " + pin.Name + ": " + pin.PinType.GetType().Name);
-            SubCircuitModuleType holder = module.As<SubCircuitModuleType>();
-            if (holder != null)
-                AddCircuit(node.Nodes.Add(holder.GetSubCircuit().Name).Nodes, holder.GetSubCircuit(), selected);
+            ElementType element = Element(module);
+            foreach (ElementType.Pin pin in element.Inputs.Concat(element.Outputs))
+                node.Nodes.Add((element.Inputs.Contains(pin) ? "in " : "out ") + pin.Index + " " + pin.Name + ": " + pin.PinType.GetType().Name);
+            SubCircuit subCircuit = module.As<SubCircuitModuleType>()?.GetSubCircuit();
+            if (subCircuit != null)
+                AddCircuit(node.Nodes.Add(subCircuit.Name).Nodes, subCircuit, selected);
         }
         foreach (Connection connection in circuit.Connections)
             nodes.Add(connection.OutputModule.Name + " -> " + connection.InputModule.Name);
