@@ -20,7 +20,7 @@ public class RegisterControl : ListBox
     public RegisterControl(RegisterControlContext context, object value)
     {
         Items.AddRange(RepertoireConfig.GetInstance().Registers);
-        SelectedItem = value is RegisterType ? ((RegisterType)value).Name : null;
+        SelectedItem = (value as RegisterType)?.Name;
         Register = value as RegisterType;
     }
 
